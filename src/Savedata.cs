@@ -248,6 +248,7 @@ public class Savedata : MonoBehaviour
                         break;
                     case 4:
                         holder = Instantiate(spawn);
+                        holder.name = "Spawn(" + numSpawns++ + ")";
                         print("Loading spawn");
                         break;
                     // An unknown type code still loads something, placed as a cube.
