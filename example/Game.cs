@@ -34,6 +34,8 @@ public class Game
         // A new start of the engine begins with the scripts' static state fresh.
         GameObject.scene.Clear();
         Savedata.numSpawns = 0;
+        Input.keys.Clear();
+        Input.mousePosition = Vector3.zero;
 
         GameObject camera = make("Main Camera", "MainCamera");
         camera.transform.position = new Vector3(0, 0, -10);
