@@ -5,9 +5,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // == takes a destroyed object for null, as the engine does; Equals stays the reference's, for the
+    // scene's list.
+#pragma warning disable CS0660, CS0661
     public class Object
     {
         public virtual string name { get; set; }
+        internal bool destroyed;
 
         /// <summary>
         /// Clones a prefab into the scene as "Name(Clone)", with its tag, its transform and a fresh
@@ -29,7 +33,18 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
+            obj.destroyed = true;
             GameObject.scene.Remove(obj as GameObject);
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            return a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
         }
     }
 
@@ -42,8 +57,8 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
-        public Transform transform { get; }
         public List<Component> components = new List<Component>();
+        Transform ownTransform;
 
         public GameObject() : this("New Game Object")
         {
@@ -52,9 +67,17 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform();
-            transform.gameObject = this;
+            ownTransform = new Transform();
+            ownTransform.gameObject = this;
             scene.Add(this);
+        }
+
+        /// <summary>
+        /// A destroyed object's transform can't be used, as in the engine.
+        /// </summary>
+        public Transform transform
+        {
+            get { return destroyed ? throw new InvalidOperationException(name + " has been destroyed but is still used.") : ownTransform; }
         }
 
         public GameObject gameObject
