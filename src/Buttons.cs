@@ -18,35 +18,40 @@ public class Buttons : MonoBehaviour
     public void loadPlatform()
     {
         load.GetComponent<Savedata>().CurrentObj = -1;
-        Destroy(load.GetComponent<Savedata>().holder.gameObject);
+        if (load.GetComponent<Savedata>().holder != null)
+            Destroy(load.GetComponent<Savedata>().holder.gameObject);
         load.GetComponent<Savedata>().loadPlatform();
     }
 
     public void loadCube()
     {
         load.GetComponent<Savedata>().CurrentObj = -1;
-        Destroy(load.GetComponent<Savedata>().holder.gameObject);
+        if (load.GetComponent<Savedata>().holder != null)
+            Destroy(load.GetComponent<Savedata>().holder.gameObject);
         load.GetComponent<Savedata>().loadCube();
     }
 
     public void loadSphere()
     {
         load.GetComponent<Savedata>().CurrentObj = -1;
-        Destroy(load.GetComponent<Savedata>().holder.gameObject);
+        if (load.GetComponent<Savedata>().holder != null)
+            Destroy(load.GetComponent<Savedata>().holder.gameObject);
         load.GetComponent<Savedata>().loadSphere();
     }
 
     public void loadHazard()
     {
         load.GetComponent<Savedata>().CurrentObj = -1;
-        Destroy(load.GetComponent<Savedata>().holder.gameObject);
+        if (load.GetComponent<Savedata>().holder != null)
+            Destroy(load.GetComponent<Savedata>().holder.gameObject);
         load.GetComponent<Savedata>().loadHazard();
     }
 
     public void loadSpawn()
     {
         load.GetComponent<Savedata>().CurrentObj = -1;
-        Destroy(load.GetComponent<Savedata>().holder.gameObject);
+        if (load.GetComponent<Savedata>().holder != null)
+            Destroy(load.GetComponent<Savedata>().holder.gameObject);
         load.GetComponent<Savedata>().loadSpawn();
     }
 

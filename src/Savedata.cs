@@ -78,7 +78,7 @@ public class Savedata : MonoBehaviour
     void Start()
     {
         player = GameObject.FindGameObjectWithTag("Player");
-        // An empty placeholder, so the first load can destroy holder without a null check.
+        // An empty placeholder, the preview until a type is picked.
         holder = new GameObject();
         // Clears any native objects held from an earlier run before this session starts adding new
         // ones.
@@ -281,42 +281,46 @@ public class Savedata : MonoBehaviour
     }
 
     /// <summary>
-    /// Each load method sets both the selection and the remembered type, then swaps the preview,
-    /// and it needs holder to be non-null.
+    /// Each load method sets both the selection and the remembered type, then swaps the preview.
     /// </summary>
     public void loadPlatform()
     {
         CurrentObj = 0;
         tempObj = CurrentObj;
-        Destroy(holder.gameObject);
+        if (holder != null)
+            Destroy(holder.gameObject);
         holder = Instantiate(platform);
     }
     public void loadCube()
     {
         CurrentObj = 1;
         tempObj = CurrentObj;
-        Destroy(holder.gameObject);
+        if (holder != null)
+            Destroy(holder.gameObject);
         holder = Instantiate(cube);
     }
     public void loadSphere()
     {
         CurrentObj = 2;
         tempObj = CurrentObj;
-        Destroy(holder.gameObject);
+        if (holder != null)
+            Destroy(holder.gameObject);
         holder = Instantiate(sphere);
     }
     public void loadHazard()
     {
         CurrentObj = 3;
         tempObj = CurrentObj;
-        Destroy(holder.gameObject);
+        if (holder != null)
+            Destroy(holder.gameObject);
         holder = Instantiate(hazard);
     }
     public void loadSpawn()
     {
         CurrentObj = 4;
         tempObj = CurrentObj;
-        Destroy(holder.gameObject);
+        if (holder != null)
+            Destroy(holder.gameObject);
         holder = Instantiate(spawn);
     }
 }
