@@ -138,21 +138,21 @@ public class Savedata : MonoBehaviour
 
         //rotate or resize object in hand
 
-        if (Input.GetKey("d"))
+        if (Input.GetKey("d") && holder != null)
         {
             // Rotation turns 1 degree per frame, and each scale step is 10 percent per frame, so
             // holding a key compounds the scale.
             holder.transform.Rotate(0, 0, 1);
         }
-        if (Input.GetKey("a"))
+        if (Input.GetKey("a") && holder != null)
         {
             holder.transform.Rotate(0, 0, -1);
         }
-        if (Input.GetKey("w"))
+        if (Input.GetKey("w") && holder != null)
         {
             holder.transform.localScale *= 1.1f;
         }
-        if (Input.GetKey("s"))
+        if (Input.GetKey("s") && holder != null)
         {
             holder.transform.localScale *= 0.9f;
         }
@@ -161,7 +161,7 @@ public class Savedata : MonoBehaviour
         Debug.Log(CurrentObj);
         // The held preview itself becomes the placed object: its data goes to the native list,
         // then a new preview of the same type is created.
-        if (Input.GetMouseButtonDown(0) && CurrentObj != -1)
+        if (Input.GetMouseButtonDown(0) && CurrentObj != -1 && holder != null)
         {
             sendObj(CurrentObj, holder.transform.position, holder.transform.eulerAngles, holder.transform.localScale);
 

@@ -64,6 +64,9 @@ public class JobTests
         type("1", "d", "d", "a", "a", "a", "w", "w", "s");
         near(0, 0, 359, editor.holder.transform.eulerAngles);
         near(1.089f, 1.089f, 1.089f, editor.holder.transform.localScale);
+        // Back from play mode, with the preview dropped.
+        type("tab", "", "tab", "d w m");
+        Assert.True(File.Exists("savedata.txt"));
     }
 
     [Fact]
@@ -144,6 +147,9 @@ public class JobTests
         Assert.Equal(0, Savedata.getSize());
         type("press keepObject", "left");
         Assert.Equal(2, editor.CurrentObj);
+        Assert.Equal(1, Savedata.getSize());
+        // Back from play mode there is no preview left to place.
+        type("tab", "", "tab", "press keepObject", "left");
         Assert.Equal(1, Savedata.getSize());
     }
 
