@@ -209,6 +209,8 @@ public class Savedata : MonoBehaviour
         //load all objects from file
         if (Input.GetKeyDown("n"))
         {
+            // The loaded objects pass through holder, and the held preview comes back after them.
+            GameObject held = holder;
             LoadDataFromFile();
             // The native object count is read again on each pass, so it must not change while this
             // loops.
@@ -262,6 +264,7 @@ public class Savedata : MonoBehaviour
                 holder.transform.eulerAngles = ROT;
                 holder.transform.localScale = SCALE;
             }
+            holder = held;
         }
         //delete save file
         if (Input.GetKeyDown("b"))

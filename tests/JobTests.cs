@@ -95,12 +95,14 @@ public class JobTests
     {
         type("1", "mouse 600 300 d", "left", "5", "mouse 400 200 s", "left", "m");
         game = new Game();
-        type("n");
+        type("2", "n", "tab");
         Transform platform = find("Platform(Clone)").transform;
         near(2, 1, 0, platform.position);
         near(0, 0, 1, platform.eulerAngles);
+        near(-2, -1, 0, find("Spawn(0)").transform.position);
         near(0.9f, 0.9f, 0.9f, find("Spawn(0)").transform.localScale);
         Assert.Equal(1, Savedata.numSpawns);
+        Assert.Null(find("Cube(Clone)"));
     }
 
     [Fact]
