@@ -15,8 +15,8 @@ public class GameState : MonoBehaviour
     public GameObject changeButton;
     public GameObject changeButtonText;
     private float t;
-    Color tempColour;
-    Color tempColor;
+    Color modeColour;
+    Color buttonTextColour;
 
     // Start is called before the first frame update
     void Start()
@@ -37,13 +37,13 @@ public class GameState : MonoBehaviour
         }
 
         // The colour is rebuilt every frame, so the old value read here never survives.
-        tempColour = txt.GetComponent<Text>().color;
+        modeColour = txt.GetComponent<Text>().color;
         if (editMode)
         {
             changeButtonText.GetComponent<Text>().text = "Edit Mode";
             txt.GetComponent<Text>().text = "Edit Mode";
-            tempColour = Color.red;
-            tempColour.a = 1f;
+            modeColour = Color.red;
+            modeColour.a = 1f;
             // Resetting t means the fade runs again from full opacity each time play mode begins.
             t = 0;
             for (int i = 0; i < buttons.Length; i++)
@@ -55,10 +55,10 @@ public class GameState : MonoBehaviour
         {
             changeButtonText.GetComponent<Text>().text = "Player Mode";
             txt.GetComponent<Text>().text = "Player Mode";
-            tempColour = Color.green;
+            modeColour = Color.green;
             // The label fades from alpha 1 to 0.4 over about 2 seconds, since t grows by 0.5 per
             // second.
-            tempColour.a = Mathf.Lerp(1, 0.4f, t);
+            modeColour.a = Mathf.Lerp(1, 0.4f, t);
             t += 0.5f * Time.deltaTime;
             // Leaving edit mode drops the selection and the held preview, so nothing can be placed
             // or left floating during play.
@@ -73,11 +73,11 @@ public class GameState : MonoBehaviour
 
 
         // The button text stays black but follows the same fade alpha as the label.
-        tempColor = Color.black;
-        tempColor.a = tempColour.a;
-        changeButton.GetComponent<Image>().color = tempColour;
-        txt.GetComponent<Text>().color = tempColour;
-        changeButtonText.GetComponent<Text>().color = tempColor;
+        buttonTextColour = Color.black;
+        buttonTextColour.a = modeColour.a;
+        changeButton.GetComponent<Image>().color = modeColour;
+        txt.GetComponent<Text>().color = modeColour;
+        changeButtonText.GetComponent<Text>().color = buttonTextColour;
     }
 
     public void changeModes()

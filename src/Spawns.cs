@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Spawns : MonoBehaviour
 {
-    Color colourrh;
+    Color colour;
     public bool lastTouched = false;
 
     private void OnTriggerEnter(Collider other)
@@ -18,15 +18,15 @@ public class Spawns : MonoBehaviour
             {
                 GameObject spawn = GameObject.Find("Spawn(" + i + ")");
                 spawn.GetComponent<Spawns>().lastTouched = false;
-                colourrh = Color.blue;
-                colourrh.a = 0.25f;
-                spawn.GetComponent<Renderer>().material.color = colourrh;
+                colour = Color.blue;
+                colour.a = 0.25f;
+                spawn.GetComponent<Renderer>().material.color = colour;
             }
 
             // The active checkpoint is drawn at 0.75 alpha to stand out from the others.
-            colourrh = Color.blue;
-            colourrh.a = 0.75f;
-            gameObject.GetComponent<Renderer>().material.color = colourrh;
+            colour = Color.blue;
+            colour.a = 0.75f;
+            gameObject.GetComponent<Renderer>().material.color = colour;
 
             gameObject.GetComponent<Spawns>().lastTouched = true;
 
