@@ -4,7 +4,6 @@ using UnityEngine.UI;
 public class Buttons : MonoBehaviour
 {
     GameObject load;
-    GameObject state;
 
     private void Start()
     {

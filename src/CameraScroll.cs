@@ -3,7 +3,6 @@ using UnityEngine;
 public class CameraScroll : MonoBehaviour
 {
     GameObject player;
-    Vector3 tempPos;
     void Start()
     {
         player = GameObject.FindGameObjectWithTag("Player");
